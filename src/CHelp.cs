@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class CHelp : MonoBehaviour {
+
+    private float t = 5f;
+
+	// Use this for initialization
+	void Start () {
+        t = 5f;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (t < 0f)
+        {
+            destroySelf();
+        }
+        else
+        {
+            t -= Time.smoothDeltaTime;
+        }
+	}
+
+    /// <summary>
+    /// Clearing isHelp lets the catcher move again. The game UI copy is expected under UI
+    /// Root/Camera, where CUiManager parents it.
+    /// </summary>
+    public void destroySelf()
+    {
+        CCommon.isHelp = false;
+
+        GameObject tmpObject = GameObject.Find("UI Root/Camera/GameUI(Clone)");
+        if (tmpObject)
+        {
+            CGameUI tmpScript = tmpObject.GetComponent<CGameUI>();
+            if (tmpScript)
+            {
+                tmpScript.StartControlGuide();
+            }
+        }
+
+        Destroy(this.gameObject);
+    }
+}

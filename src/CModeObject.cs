@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class for modes. CModeControl calls these methods by message name, so the names must stay
+/// as they are.
+/// </summary>
+public class CModeObject : MonoBehaviour {
+
+    public CModeObject()
+    { }
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    public virtual void Init()
+    { }
+
+    public virtual void Close()
+    { }
+
+    public virtual void Pause(bool isPause)
+    { }
+}
