@@ -109,14 +109,17 @@ public static class Program {
 		GameObject ui = CurrentUI();
 		string shown = ui == null ? "" : string.Join(" ", Enumerable.Range(0, ui.transform.childCount)
 			.Select(i => ui.transform.GetChild(i).gameObject).Where(c => c.activeSelf).Select(Describe));
-		string mode = new[] { "TitleMode", "GameMode", "ResultMode" }.FirstOrDefault(m => GameObject.Find(m) != null);
 		GameObject[] fallen = GameObject.FindGameObjectsWithTag("meat_items");
-		return FormattableString.Invariant($"t={Time.realtimeSinceStartup:0.00} mode={mode} paused={CCommon.isPaused} help={CCommon.isHelp}")
+		return FormattableString.Invariant($"t={Time.realtimeSinceStartup:0.00} mode={Mode()} paused={CCommon.isPaused} help={CCommon.isHelp}")
 			+ " ui=" + ui?.name + "[" + shown + "]"
 			+ FormattableString.Invariant($" score={CCommon.curScore} best={CCommon.highScore} fruit={CCommon.curFruit} legs={CCommon.curChickenLeg} speedArrow={CCommon.speedArrowTime:0.0}")
 			+ " basketCat=" + Position("GameMode/basketCat_Prefab") + " movingCat=" + Position("GameMode/movingCat_Prefab")
 			+ " birds=" + GameObject.FindGameObjectsWithTag("bird").Length + " arrows=" + GameObject.FindGameObjectsWithTag("arrow").Length
 			+ " meat=" + fallen.Count(o => o.GetComponent<CMeat>() != null) + " items=" + fallen.Count(o => o.GetComponent<CItem>() != null);
+	}
+
+	public static string Mode() {
+		return new[] { "TitleMode", "GameMode", "ResultMode" }.FirstOrDefault(m => GameObject.Find(m) != null);
 	}
 
 	static string Describe(GameObject child) {
