@@ -20,7 +20,7 @@ public class CADManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GoogleMobileAd.Init();
-		GoogleMobileAd.controller.addEventListener("on_interstitial_ad_loaded", ShowFullAD);	
+		GoogleMobileAd.controller.addEventListener("on_interstitial_ad_loaded", LoadedFullAD);	
 		GoogleMobileAd.controller.addEventListener("on_interstitial_ad_failed_loading", LoadingFailAD);
 		banner = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
 		banner.Show();
@@ -44,7 +44,7 @@ public class CADManager : MonoBehaviour {
 		GoogleMobileAd.LoadInterstitialAd();
 	}
 
-	void ShowFullAD() {
+	void LoadedFullAD() {
 		isADLoaded = true;
 	}
 

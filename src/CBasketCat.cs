@@ -86,11 +86,11 @@ public class CBasketCat : MonoBehaviour {
 							dragStartPos = t.position;
 							// Scales drag speed by screen density relative to 250 dpi; Screen.dpi
 							// can report 0, which would divide by zero.
-							float dpi = Screen.dpi / 250.0f;
-							if(dpi == 0) dpi = 1;
+							float dpiRatio = Screen.dpi / 250.0f;
+							if(dpiRatio == 0) dpiRatio = 1;
 							// Only vertical movement is used; a 100 pixel drag at 250 dpi moves
 							// the cat 150 units.
-							curPos.y += delta.y * 1.5f / dpi;
+							curPos.y += delta.y * 1.5f / dpiRatio;
 							
 							touchPos = t.position;
 							break;
@@ -132,16 +132,16 @@ public class CBasketCat : MonoBehaviour {
 				Vector2 mousePos = Input.mousePosition;
 				Vector2 delta = mousePos - dragStartPos;
 				dragStartPos = Input.mousePosition;
-				float dpi = Screen.dpi / 250.0f;
-				if(dpi == 0) dpi = 1;
-				curPos.y += delta.y * 1.5f / dpi;
+				float dpiRatio = Screen.dpi / 250.0f;
+				if(dpiRatio == 0) dpiRatio = 1;
+				curPos.y += delta.y * 1.5f / dpiRatio;
 			}
 		}
 
 		// Firing happens continuously while dragging, limited by fireDelay.
 		if(isDrag == true) {
-			Vector3 toucPos = Camera.main.ScreenToWorldPoint(touchPos);
-			targetPos.y = toucPos.y;
+			Vector3 touchWorldPos = Camera.main.ScreenToWorldPoint(touchPos);
+			targetPos.y = touchWorldPos.y;
 			Fire();
 		}
 

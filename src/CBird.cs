@@ -37,16 +37,16 @@ public class CBird : MonoBehaviour {
 	/// Black birds tell the hit effect to drop an item, other birds drop meat.
 	/// </summary>
 	void Hit() {
-		bool bType = false;
+		bool dropItem = false;
 		if(type == enumBirdType.black) {
-			bType = true;
+			dropItem = true;
 		}
 
 		// Toggling off and on restarts the pooled hit effect even if it is still running.
 		hit.SetActive(false);
 		hit.SetActive(true);
 		hit.transform.position = transform.position;
-		hit.SendMessage("Reset", bType);
+		hit.SendMessage("Reset", dropItem);
 
 		gameObject.SetActive(false);
 	}

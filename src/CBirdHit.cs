@@ -6,7 +6,7 @@ public class CBirdHit : MonoBehaviour {
 	bool createItems;
 	
 	float itemTime = 0.5f;
-	float inaTime = 2.5f;
+	float inactiveTime = 2.5f;
 
 	// Use this for initialization
 	void Start () {
@@ -28,9 +28,9 @@ public class CBirdHit : MonoBehaviour {
 			}
 		}
 
-		if(inaTime > 0) {
-			inaTime -= Time.smoothDeltaTime;
-			if(inaTime <= 0) {
+		if(inactiveTime > 0) {
+			inactiveTime -= Time.smoothDeltaTime;
+			if(inactiveTime <= 0) {
 				gameObject.SetActive(false);
 			}
 		}
@@ -39,14 +39,14 @@ public class CBirdHit : MonoBehaviour {
 	/// <summary>
 	/// Timers are reset here because the effect object is reused from a pool.
 	/// </summary>
-	void Reset(bool ci) {
-		createItems = ci;
+	void Reset(bool dropItem) {
+		createItems = dropItem;
 		itemTime = 0.5f;
-		inaTime = 2.5f;
+		inactiveTime = 2.5f;
 
-		Transform hitParsant = transform.Find("hit");
-		if(hitParsant != null) {	// bird_1_hit_prefab
-			Transform hit = hitParsant.Find("bird_hit");
+		Transform hitParent = transform.Find("hit");
+		if(hitParent != null) {	// bird_1_hit_prefab
+			Transform hit = hitParent.Find("bird_hit");
 			if(hit) {
 				Animator animator = (Animator)hit.gameObject.GetComponent(typeof(Animator));
 				animator.Play("hit");

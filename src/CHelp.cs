@@ -2,23 +2,23 @@ using UnityEngine;
 
 public class CHelp : MonoBehaviour {
 
-    private float t = 5f;
+    private float remainTime = 5f;
 
 	// Use this for initialization
 	void Start () {
-        t = 5f;
+        remainTime = 5f;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-        if (t < 0f)
+        if (remainTime < 0f)
         {
             destroySelf();
         }
         else
         {
-            t -= Time.smoothDeltaTime;
+            remainTime -= Time.smoothDeltaTime;
         }
 	}
 
