@@ -20,8 +20,7 @@ public class CGameUI : MonoBehaviour {
             controlGuide.SetActive(false);
 
             help = (GameObject)GameObject.Instantiate(Resources.Load("Eft/help_Prefab"));
-            GameObject tmpAnchorObject = transform.FindChild("Anchor_center").gameObject;
-            help.transform.parent = tmpAnchorObject.transform;
+            help.transform.parent = transform.FindChild("Anchor_center");
             help.transform.localPosition = new Vector3(0, 0, 0);
             help.transform.localScale = new Vector3(1, 1, 1);
         }

@@ -14,8 +14,7 @@ public class CModeControl : MonoBehaviour {
 	void Start () {
         if (Application.platform == RuntimePlatform.Android)
         {
-            ImmersiveMode tmpEnableImmer = SA_Singleton<ImmersiveMode>.instance;
-            tmpEnableImmer.EnableImmersiveMode();
+            SA_Singleton<ImmersiveMode>.instance.EnableImmersiveMode();
         }
 
         loadingObj = GameObject.Find("loading");

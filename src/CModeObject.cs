@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class CModeObject : MonoBehaviour {
 
-    public CModeObject()
-    { }
 	// Use this for initialization
 	void Start () {
 	

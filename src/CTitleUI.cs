@@ -79,8 +79,7 @@ public class CTitleUI : MonoBehaviour {
         // when Start runs.
         if(Application.systemLanguage != SystemLanguage.Korean)
         {
-            GameObject tmpNanoo = GameObject.Find("Button_nanooSo");
-            tmpNanoo.SetActive(false);
+            GameObject.Find("Button_nanooSo").SetActive(false);
         }
 	}
 	
@@ -92,8 +91,7 @@ public class CTitleUI : MonoBehaviour {
         {
             warningTime -= Time.smoothDeltaTime;
 
-            CADManager tmpCAD = CADManager.GetInstance();
-            tmpCAD.ShowBanner(false);
+            CADManager.GetInstance().ShowBanner(false);
 
             return;
         }
@@ -187,7 +185,7 @@ public class CTitleUI : MonoBehaviour {
 
     public void OnShareBtn()
     {
-        Texture2D banner = (Resources.Load("banner") as Texture2D);
+        Texture2D banner = Resources.Load("banner") as Texture2D;
 
         if (Application.systemLanguage == SystemLanguage.Korean)
         {

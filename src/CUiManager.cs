@@ -44,10 +44,9 @@ public class CUiManager : MonoBehaviour {
             UiObject = (GameObject)Instantiate(resultUI);
         }
 
-        GameObject tmpRootObject = transform.FindChild("Camera").gameObject;
         // The copy is parented under Camera, and its local position and scale are reset so it sits
         // at the parent's origin at unit scale.
-        UiObject.transform.parent = tmpRootObject.transform;
+        UiObject.transform.parent = transform.FindChild("Camera");
         UiObject.transform.localPosition = new Vector3(0, 0, 0);
         UiObject.transform.localScale = new Vector3(1, 1, 1);
     }
